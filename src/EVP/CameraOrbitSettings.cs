@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace EVP
+{
+	/// <summary>
+	/// Serializable so it appears nested in the Inspector. The defaults limit vertical angle to
+	/// -20..80 and distance to 5..50.
+	/// </summary>
+	[System.Serializable]
+	public class CameraOrbitSettings
+	{
+		public float distance = 10.0f;
+
+		[Space(5)]
+		public float horizontalSpeed = 5.0f;
+		public float verticalSpeed = 2.5f;
+		public float distanceSpeed = 10.0f;
+		
+		[Space(5)]
+		public float minVerticalAngle = -20.0f;
+		public float maxVerticalAngle = 80.0f;
+		public float minDistance = 5.0f;
+		public float maxDistance = 50.0f;
+
+		[Space(5)]
+		public float orbitDamping = 4.0f;
+		public float distanceDamping = 4.0f;	
+	}
+}
