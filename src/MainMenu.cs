@@ -15,8 +15,8 @@ public class MainMenu : MonoBehaviour
       /// </summary>
       public static int counter;
     /// <summary>
-    /// These flags are only ever set, never cleared. After a return to this menu a stale true flag
-    /// can still trigger its load, and the later load calls decide the scene.
+    /// Each LevelN button sets its flag. Start clears them all, so after a return to this menu only
+    /// the level picked there loads.
     /// </summary>
     public static bool one,two,three,four,five,six,seven,eight,nine,ten;
     public Text   scoretxt;
@@ -29,6 +29,7 @@ public class MainMenu : MonoBehaviour
         abc = PlayerPrefs.GetFloat("score");
         Startpanel.SetActive(true);
         counter = 1;
+        one = two = three = four = five = six = seven = eight = nine = ten = false;
 
     }
 
