@@ -21,7 +21,7 @@ public abstract class GameTest
         ConsoliAds.Instance.initialized = ConsoliAds.Instance.bannerShown = GameAnalytics.initialized = false;
         BasicAI.xyz = BasicAI2.xyz = EnemyShoot.chalao = NewShoot.chalao = TankShooting.whengameover = false;
         joystick.isJoyStickTouched = joystick.joyR = joystickmouse.joyR = RobotContro.PuchON = false;
-        BasicAI.i = BasicAI2.i = LookAtt.changer = bl_MiniMap.i = joystick.a = joystickmouse.a = 0;
+        BasicAI.counter = BasicAI2.counter = BasicAI.i = BasicAI2.i = LookAtt.changer = bl_MiniMap.i = joystick.a = joystickmouse.a = 0;
         Screen.width = Screen.height = 1000;
         Application.platform = RuntimePlatform.LinuxPlayer;
     }

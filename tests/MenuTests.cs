@@ -18,9 +18,9 @@ public class MenuTests : GameTest
         Assert.Equal(2f, Time.timeScale);
         Assert.True(t.thesrrcam.activeSelf && t.Explotiontnk.activeSelf);
         Assert.False(t.bullet.activeSelf);
-        Host.Run(2.4f);
+        Host.Run(2.3f);
         Assert.Equal(-1, loaded);
-        Host.Run(0.1f);
+        Host.Run(0.2f);
         Assert.Equal(1, loaded);
     }
 

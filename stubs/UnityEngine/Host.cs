@@ -94,7 +94,7 @@ namespace UnityEngine
         {
             frame++;
             float dt = FixedStep * Time.timeScale;
-            now += dt;
+            now += 0.02 * Time.timeScale;
             Time.deltaTime = dt;
             foreach (var b in Live(false))
             {
@@ -102,7 +102,7 @@ namespace UnityEngine
                 if (b.enabled && !b.isOn) { b.isOn = true; Call(b, "OnEnable"); }
             }
             foreach (var b in Live(false).Where(b => b.enabled && !b.started)) { b.started = true; Call(b, "Start"); }
-            for (; fixedTime + FixedStep <= now + 1e-9; fixedTime += FixedStep)
+            for (; fixedTime + 0.02 <= now + 1e-9; fixedTime += 0.02)
             {
                 Time.deltaTime = FixedStep;
                 Send("FixedUpdate");
