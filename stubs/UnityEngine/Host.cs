@@ -94,6 +94,7 @@ namespace UnityEngine
         {
             frame++;
             float dt = FixedStep * Time.timeScale;
+            // The clock counts in doubles, so that a wait ends on the frame it is due.
             now += 0.02 * Time.timeScale;
             Time.deltaTime = dt;
             foreach (var b in Live(false))
