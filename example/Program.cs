@@ -50,7 +50,7 @@ static class Program
             return;
         }
         var handler = script.GetType().GetMethod(method, button);
-        handler.Invoke(script, handler.GetParameters().Length == 1 ? new object[] { int.Parse(number ?? "0") } : null);
+        handler.Invoke(script, handler.GetParameters().Length == 1 ? new object[] { int.TryParse(number, out int n) ? n : 0 } : null);
     }
 
     static void Show()
