@@ -127,7 +127,7 @@ namespace UnityEngine
             {
                 destroys.Remove(d);
                 if (d.obj is GameObject g)
-                    foreach (var o in objects.Where(o => o == g || IsChildOf(o.transform, g.transform)).ToArray())
+                    foreach (var o in Hierarchy(g))
                     {
                         o.destroyed = true;
                         objects.Remove(o);
@@ -144,10 +144,21 @@ namespace UnityEngine
             if (levelToLoad is int level) Load(level);
         }
 
-        static bool IsChildOf(Transform t, Transform ancestor)
+        /// <summary>The object and every object under it.</summary>
+        static List<GameObject> Hierarchy(GameObject root)
         {
-            for (t = t.parent; t != null; t = t.parent) if (t == ancestor) return true;
-            return false;
+            return objects.Where(o =>
+            {
+                for (var t = o.transform; t != null; t = t.parent) if (t == root.transform) return true;
+                return false;
+            }).ToList();
+        }
+
+        /// <summary>Stops the coroutines that match, even one that is running now: it ends at its next yield.</summary>
+        internal static void StopRoutines(Func<Coroutine, bool> match)
+        {
+            foreach (var r in routines.Where(match)) r.stopped = true;
+            routines.RemoveAll(r => r.stopped);
         }
 
         /// <summary>Behaviours on objects active in hierarchy; enabled and started ones only when asked.</summary>
@@ -228,7 +239,7 @@ namespace UnityEngine
             GameObject root = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
             var pairs = new List<(Component, Component)>();
-            foreach (var o in objects.Where(o => o == root || IsChildOf(o.transform, root.transform)).ToList())
+            foreach (var o in Hierarchy(root))
             {
                 var copy = new GameObject(o == root ? o.name + "(Clone)" : o.name) { tag = o.tag, layer = o.layer };
                 copy.SetActive(o == root || o.activeSelf);

@@ -60,8 +60,7 @@ namespace UnityEngine
             activeSelf = value;
             // Deactivating an object stops the coroutines of its scripts and of its children's.
             if (value) return;
-            foreach (var r in Host.routines.Where(r => !r.owner.gameObject.activeInHierarchy)) r.stopped = true;
-            Host.routines.RemoveAll(r => r.stopped);
+            Host.StopRoutines(r => !r.owner.gameObject.activeInHierarchy);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -124,8 +123,7 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName)
         {
-            foreach (var r in Host.routines.Where(r => r.owner == this && r.name == methodName)) r.stopped = true;
-            Host.routines.RemoveAll(r => r.stopped);
+            Host.StopRoutines(r => r.owner == this && r.name == methodName);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
