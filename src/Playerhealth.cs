@@ -80,6 +80,8 @@ public class PlayerHealth : MonoBehaviour {
         minimap.SetActive(false);
         Failpanel.SetActive(true);
         Time.timeScale = 0;
+        // Update would start the death again every frame while the bar is empty.
+        enabled = false;
         StopCoroutine("Over");
     }
 }

@@ -78,6 +78,9 @@ public class PlayerTests : GameTest
         Host.Run(2.4f);
         Assert.True(health.Failpanel.activeSelf);
         Assert.False(health.minimap.activeSelf);
+        Host.Run(8);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(new[] { 3 }, ConsoliAds.Instance.interstitials);
     }
 
     [Fact]
