@@ -39,9 +39,7 @@ public class BotNormalShooting : MonoBehaviour
     {
         if (onRange)
         {
-            // The projectile spawns at the prefab's own position, but the impulse uses this bot's
-            // forward direction.
-            Rigidbody bullet = (Rigidbody)Instantiate(projectile);
+            Rigidbody bullet = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
             bullet.AddForce(transform.forward * bulletImpulse, ForceMode.Impulse);
             Destroy(bullet.gameObject, 2f);
         }

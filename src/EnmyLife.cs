@@ -46,6 +46,8 @@ public class EnmyLife : MonoBehaviour
             Enemy.SetBool("death", true);
             Enemy.SetBool("idle", false);
             EnemyRobot.GetComponent<BotNormalShooting>().enabled = false;
+            // Disabling the bot leaves its repeating Shoot running, so a dead bot would keep firing.
+            EnemyRobot.GetComponent<BotNormalShooting>().CancelInvoke("Shoot");
 
 
             // This runs every frame while health is at or below 0, so several Complete coroutines

@@ -118,10 +118,10 @@ public class Genral : MonoBehaviour {
     IEnumerator RateUs()
     {
         AudioListener.pause = true;
-        yield return new WaitForSeconds(1f);
-        // The counters are reset before the panel opens, so Update stops matching the level-4
-        // condition and does not start RateUs again.
+        // The counters are reset at once, so Update stops matching the level-4 condition and
+        // does not start RateUs again.
         BasicAI.counter = 0;BasicAI2.counter = 0;
+        yield return new WaitForSeconds(1f);
 
         RobotCanvas.SetActive(false);
         CarCanvas.SetActive(false);
@@ -153,8 +153,7 @@ public class Genral : MonoBehaviour {
 
         // Each scene index needs a fixed pair of counts from the two AI types. Scene 4 leads to
         // the rating prompt rather than Complete, and LaterRate or NowRate then runs Complete.
-        // Because Complete waits 0.4 s before it clears the counters, it is started again on every
-        // frame until then.
+        // Complete clears the counters before its 0.4 s wait, so it is started once.
         if (BasicAI.counter == 1 && BasicAI2.counter == 1 && Application.loadedLevel == 2)
         {
             StartCoroutine("Complete");
@@ -209,11 +208,11 @@ public class Genral : MonoBehaviour {
 
             ConsoliAds.Instance.ShowInterstitial(3);
         }
+        BasicAI.counter = 0;
+        BasicAI2.counter = 0;
         yield return new WaitForSeconds(0.4f);
         CarCanvas.SetActive(false);
         RobotCanvas.SetActive(false);
-        BasicAI.counter = 0;
-        BasicAI2.counter = 0;
 
         completepanel.SetActive(true);
         Minimap.SetActive(false);

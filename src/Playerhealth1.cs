@@ -42,6 +42,8 @@ public class PlayerHealth1 : MonoBehaviour {
                 cameras[a].GetComponent<UnityStandardAssets.ImageEffects.Grayscale>().enabled = true;
             }
             StartCoroutine("Over");
+            // Update stops here, so Over starts once and the car stays free after Over frees it.
+            enabled = false;
         }
 	}
 

@@ -83,9 +83,20 @@ public class joystick : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Only the first touch that hits the joystick texture is captured. Its index is stored,
-        // not its fingerId, so that index can point at another finger when the set of touches
-        // changes.
+        // Only the first touch that hits the joystick texture is captured. Its fingerId is kept
+        // and its index found again each step, since the index shifts when an earlier finger
+        // lifts; touchToWatch is -1 once that finger is gone.
+        if (isJoyStickTouched)
+        {
+            touchToWatch = -1;
+            for (int i = 0; i < Input.touchCount; i++)
+            {
+                if (Input.GetTouch(i).fingerId == fingerId)
+                {
+                    touchToWatch = i;
+                }
+            }
+        }
         if (Input.touchCount > 0 && !isJoyStickTouched)
         {
             for (int i = 0; i < Input.touchCount; i++)
@@ -97,12 +108,13 @@ public class joystick : MonoBehaviour
                     {
                         isJoyStickTouched = true;
                         touchToWatch = i;
+                        fingerId = Input.GetTouch(i).fingerId;
                         break;
                     }
                 }
             }
         }
-        else if (Input.touchCount == 0 && isJoyStickTouched)
+        else if (touchToWatch == -1 && isJoyStickTouched)
         {
             isJoyStickTouched = false;
             joyTrans.position = joystickOrigionalpos;
@@ -115,8 +127,7 @@ public class joystick : MonoBehaviour
 
         {
             
-            // The test reads touch 0, not touchToWatch.
-            if (Input.GetTouch(0).position.x < Screen.width)
+            if (Input.GetTouch(touchToWatch).position.x < Screen.width)
             {
                 joyTrans.position = moveJoyStick();
                 moveHorseWithRotation();

@@ -140,7 +140,7 @@ public class EnemyTests : GameTest
 
     BotNormalShooting Bot()
     {
-        var projectile = Go("Projectile").AddComponent<Rigidbody>();
+        var projectile = Go("Projectile", 0, 50).AddComponent<Rigidbody>();
         projectile.gameObject.SetActive(false);
         var bot = Go("Bot", 0, 0, 8).AddComponent<BotNormalShooting>();
         bot.player = bot.Targetplayer = player.transform;
@@ -157,7 +157,9 @@ public class EnemyTests : GameTest
         Assert.InRange(bot.transform.position.z, 2.9f, 3.1f);
         Assert.True(bot.transform.forward.z < -0.99f);
         Host.Run(0.1f);
-        Assert.True(GameObject.Find("Projectile(Clone)").GetComponent<Rigidbody>().velocity.z < -99);
+        var shot = GameObject.Find("Projectile(Clone)");
+        Assert.True(shot.GetComponent<Rigidbody>().velocity.z < -99);
+        Assert.Equal(0, shot.transform.position.y, 3);
     }
 
     [Fact]
@@ -188,12 +190,15 @@ public class EnemyTests : GameTest
     public void Burning_robot_dies_stops_its_bot_and_counts_once()
     {
         var life = BurningRobot(10);
+        life.GetComponent<BotNormalShooting>().range = 50;
         Hit(life.gameObject);
         Host.Run(1);
         Assert.True(life.Enemy.GetBool("death"));
         Assert.False(life.Enemy.GetBool("idle"));
         Assert.False(life.GetComponent<BotNormalShooting>().enabled);
-        Host.Run(5);
+        Host.Run(3);
+        Assert.Null(GameObject.Find("Projectile(Clone)"));
+        Host.Run(2);
         Assert.Equal(1, EnmyLife.Counter);
         Assert.False(life.gameObject);
     }

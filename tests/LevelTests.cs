@@ -154,6 +154,7 @@ public class LevelTests : GameTest
         Assert.Contains("policerobot", Application.openedURL);
         Host.Run(0.5f);
         Assert.True(g.completepanel.activeSelf);
+        Assert.False(g.RateUsPanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(3, PlayerPrefs.GetInt("selectedlevel3"));
         Assert.Equal("4", g.RemainingEnemy.text);
@@ -176,6 +177,7 @@ public class LevelTests : GameTest
         Host.Run(0.5f);
         Assert.True(g.completepanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(new[] { 3 }, ConsoliAds.Instance.interstitials);
         Assert.Equal(level == 11 ? 0 : level - 1, PlayerPrefs.GetInt("selectedlevel" + (level - 1)));
     }
 

@@ -108,7 +108,9 @@ public class PlayerTests : GameTest
         Host.Run(0.2f);
         Assert.True(health.Failpanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(3, ConsoliAds.Instance.interstitials[0]);
+        Host.Frame();
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic || TankShooting.whengameover);
+        Assert.Equal(new[] { 3 }, ConsoliAds.Instance.interstitials);
     }
 
     /// <summary>A player with a CharacterController and a stick at viewport (0.1, 0.22) whose texture covers 100 px around it.</summary>
@@ -128,9 +130,9 @@ public class PlayerTests : GameTest
         return (player, (T)js);
     }
 
-    static Touch Finger(float x, float y, TouchPhase phase = TouchPhase.Moved)
+    static Touch Finger(float x, float y, TouchPhase phase = TouchPhase.Moved, int id = 0)
     {
-        return new Touch { position = new Vector2(x, y), phase = phase };
+        return new Touch { position = new Vector2(x, y), phase = phase, fingerId = id };
     }
 
     [Fact]
@@ -165,6 +167,17 @@ public class PlayerTests : GameTest
         Host.Frame();
         Assert.Equal(0.22f, js.transform.position.y);
         Assert.True(player.GetComponent<Animation>().IsPlaying("idle"));
+
+        // The stick follows its own finger when an earlier finger lifts, and lets go when it lifts.
+        Host.touches.AddRange(new[] { Finger(900, 900, id: 1), Finger(100, 300, id: 2) });
+        Host.Frame();
+        Host.touches.RemoveAt(0);
+        Host.Frame();
+        Assert.True(joystick.isJoyStickTouched);
+        Host.touches[0] = Finger(900, 900, id: 1);
+        Host.Frame();
+        Assert.False(joystick.isJoyStickTouched);
+        Assert.Equal(0.22f, js.transform.position.y);
     }
 
     [Fact]
