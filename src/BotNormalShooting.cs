@@ -39,7 +39,7 @@ public class BotNormalShooting : MonoBehaviour
     {
         if (onRange)
         {
-            Rigidbody bullet = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
+            Rigidbody bullet = Instantiate(projectile, transform.position, transform.rotation);
             bullet.AddForce(transform.forward * bulletImpulse, ForceMode.Impulse);
             Destroy(bullet.gameObject, 2f);
         }

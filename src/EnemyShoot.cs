@@ -42,9 +42,8 @@ public class EnemyShoot : MonoBehaviour {
     void Fire()
     {
         ExplotionPostion.SetActive(false);
-        Rigidbody clone;
-        clone = Instantiate(prefabBullet, shootPosition.transform.position, shootPosition.rotation) as Rigidbody;
-        clone.GetComponent<Rigidbody>().AddForce(shootPosition.forward * shootForce);
+        Rigidbody clone = Instantiate(prefabBullet, shootPosition.position, shootPosition.rotation);
+        clone.AddForce(shootPosition.forward * shootForce);
         clone.transform.parent = EnemyBullet.transform;
     }
 }

@@ -23,7 +23,7 @@ public class Genral : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // The screen is kept awake for the whole level.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         AudioListener.pause = false;
         Genral.Enemycounter = 0;
         RemainingEnemy.text = Genral.Enemycounter.ToString("0");

@@ -42,8 +42,8 @@ public class NewShoot : MonoBehaviour {
     void Fire()
     {
         ExplotionPostion.SetActive(false);
-        Rigidbody bullet = Instantiate(prefabBullet, shootPosition.transform.position, shootPosition.rotation) as Rigidbody;
-        bullet.GetComponent<Rigidbody>().AddForce(shootPosition.forward * shootForce);
+        Rigidbody bullet = Instantiate(prefabBullet, shootPosition.position, shootPosition.rotation);
+        bullet.AddForce(shootPosition.forward * shootForce);
         bullet.transform.parent = EnemyBullet.transform;
     }
 }

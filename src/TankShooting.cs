@@ -54,7 +54,7 @@ public class TankShooting : MonoBehaviour
             // Each shell is launched at the current force, the force is then reset to the minimum,
             // and the shell is parented under "BulletsPrefabs". If that object is missing, Find
             // returns null and the parenting step throws.
-            shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation) as Rigidbody;
+            shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
             shellInstance.velocity = m_CurrentLaunchForce * m_FireTransform.forward;
             m_CurrentLaunchForce = m_MinLaunchForce;
             shellInstance.transform.parent = Bulletss.transform;
@@ -65,7 +65,7 @@ public class TankShooting : MonoBehaviour
      if(whengameover==false)
         {
             m_Fired = true;
-            shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation) as Rigidbody;
+            shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
             shellInstance.velocity = m_CurrentLaunchForce * m_FireTransform.forward;
             m_CurrentLaunchForce = m_MinLaunchForce;
             shellInstance.transform.parent = Bulletss.transform;
