@@ -4,14 +4,14 @@ public class CameraClass : MonoBehaviour {
 
     public GameObject[] target;
 
-    Vector3 temp = new Vector3(7f, 2f, 0f);
+    Vector3 offset = new Vector3(7f, 2f, 0f);
     float speed = 10f;
 
 	// Use this for initialization
 	void Start () {
 
         // Puts the camera 7 units along x and 2 up from the first target.
-        gameObject.transform.position = target[0].transform.position + temp;
+        gameObject.transform.position = target[0].transform.position + offset;
 		
 	}
 	

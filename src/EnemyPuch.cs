@@ -7,7 +7,7 @@ public class EnemyPuch : MonoBehaviour {
     public Animator Enemy;
     public TextMesh Enmyhelth;
     public float healthh;
-    bool healtyh;
+    bool losingHealth;
     bool hit;
     public GameObject LookAtoff;
 
@@ -32,7 +32,7 @@ public class EnemyPuch : MonoBehaviour {
     {
         // In FixedUpdate deltaTime is the fixed step, and Lerp(0, 15, dt) equals 15·dt. A 0.02
         // step takes 0.3 per step, about 15 health per second.
-        if (healtyh)
+        if (losingHealth)
         {
             healthh -= Mathf.Lerp(0, 15, Time.deltaTime);
 
@@ -51,7 +51,7 @@ public class EnemyPuch : MonoBehaviour {
         // later.
         if (healthh <= 0)
         {
-            healtyh = false;
+            losingHealth = false;
             
             Enemy.SetBool("death", true);
             Enemy.SetBool("punch", false);
@@ -86,7 +86,7 @@ public class EnemyPuch : MonoBehaviour {
         if (col.gameObject.tag == "playerpunch" && hit && RobotContro.PuchON)
         {
 
-            healtyh = true;
+            losingHealth = true;
         }
     }
 
@@ -108,7 +108,7 @@ public class EnemyPuch : MonoBehaviour {
         if (col.gameObject.tag == "Player")
         {
             hit = false;
-            healtyh = false;
+            losingHealth = false;
             LookAtoff.GetComponent<LookAtt>().enabled = true;
 
             // Leaving contact clears PuchON, so a new punch is needed.
@@ -120,7 +120,7 @@ public class EnemyPuch : MonoBehaviour {
         if (col.gameObject.tag == "playerpunch")
         {
 
-            healtyh = false;
+            losingHealth = false;
         }
     }
 }

@@ -9,10 +9,10 @@ public class EnmyLife : MonoBehaviour
     public GameObject EnemyRobot;
     public TextMesh Enmyhelth;
     public float healthh;
-    bool healtyh;
+    bool losingHealth;
     void FixedUpdate()
     {
-        if (healtyh == true)
+        if (losingHealth == true)
         {
             // Mathf.Lerp(0, 15, dt) gives 15 * dt, clamped to 15. At a 0.02 s fixed step that is
             // 0.3 health per step.
@@ -25,7 +25,7 @@ public class EnmyLife : MonoBehaviour
     IEnumerator GGG()
     {
         yield return new WaitForSeconds(3f);
-        healtyh = false;
+        losingHealth = false;
         StopCoroutine("GGG");
     }
 
@@ -42,7 +42,7 @@ public class EnmyLife : MonoBehaviour
         Enmyhelth.text = healthh.ToString("0");
         if (healthh <= 0f)
         {
-            healtyh = false;
+            losingHealth = false;
             Enemy.SetBool("death", true);
             Enemy.SetBool("idle", false);
             EnemyRobot.GetComponent<BotNormalShooting>().enabled = false;
@@ -69,7 +69,7 @@ public class EnmyLife : MonoBehaviour
     {
         if (col.gameObject.tag == "Fire")
         {
-            healtyh = true;
+            losingHealth = true;
         }
 
     }

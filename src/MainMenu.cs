@@ -20,13 +20,13 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public static bool one,two,three,four,five,six,seven,eight,nine,ten;
     public Text   scoretxt;
-    float abc;
+    float score;
     public GameObject Playbtn;
     public GameObject unlockbtn;
     // Use this for initialization
     void Start()
     {
-        abc = PlayerPrefs.GetFloat("score");
+        score = PlayerPrefs.GetFloat("score");
         Startpanel.SetActive(true);
         counter = 1;
         one = two = three = four = five = six = seven = eight = nine = ten = false;
@@ -38,8 +38,8 @@ public class MainMenu : MonoBehaviour
     {
         // The saved score is read every frame so the display and Unlock always use the stored
         // value.
-        abc = PlayerPrefs.GetFloat("score");
-        scoretxt.text = ((int)abc).ToString();
+        score = PlayerPrefs.GetFloat("score");
+        scoretxt.text = ((int)score).ToString();
         if(counter==0)
         {
             counter = 2;
@@ -230,11 +230,11 @@ public class MainMenu : MonoBehaviour
         ButtonSoundd.SetActive(false);
         // Unlocking costs 500 and works only while the second vehicle is selected. With a score of
         // 730, 230 remains after unlocking.
-        if (abc >= 500 && counter == 2)
+        if (score >= 500 && counter == 2)
         {
-            abc = abc - 500;
+            score = score - 500;
             PlayerPrefs.SetInt("car2", 2);
-            PlayerPrefs.SetFloat("score", abc);
+            PlayerPrefs.SetFloat("score", score);
         }
     }
 

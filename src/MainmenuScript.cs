@@ -13,7 +13,7 @@ public class MainmenuScript : MonoBehaviour {
     public GameObject RemoveEveryPanel;
     public GameObject Fazooloading;
     public GameObject NoAdsButton2;
-    int count;
+    int levelToLoad;
 
 	// Use this for initialization
 	 void Start () {
@@ -117,7 +117,7 @@ public class MainmenuScript : MonoBehaviour {
         SelectLevel.SetActive(false);
         Loadingpanel.SetActive(true);
         // The level argument is used directly as the build index for LoadLevel.
-        count = level;
+        levelToLoad = level;
         StartCoroutine("load");
 
     }
@@ -130,7 +130,7 @@ public class MainmenuScript : MonoBehaviour {
             ConsoliAds.Instance.ShowInterstitial(1);
         }
         yield return new WaitForSeconds(3.0f);
-        Application.LoadLevel(count);
+        Application.LoadLevel(levelToLoad);
         StopCoroutine("load");
     }
 

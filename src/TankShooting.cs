@@ -6,7 +6,7 @@ public class TankShooting : MonoBehaviour
     public Transform m_FireTransform; 
     public AudioSource m_ShootingAudio;  
     public AudioClip m_FireClip;
-    GameObject Bulletss;
+    GameObject BulletsPrefabs;
     string m_FireButton;                 
     float m_CurrentLaunchForce;
     float m_ChargeSpeed;              
@@ -39,7 +39,7 @@ public class TankShooting : MonoBehaviour
     void Start()
     {
         whengameover = false;
-        Bulletss = GameObject.Find("BulletsPrefabs");
+        BulletsPrefabs = GameObject.Find("BulletsPrefabs");
         m_FireButton = "Fire" + m_PlayerNumber;
 
         // The rate at which force builds up. With the defaults (30-15)/0.75 = 20 per second; it is
@@ -57,7 +57,7 @@ public class TankShooting : MonoBehaviour
             shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
             shellInstance.velocity = m_CurrentLaunchForce * m_FireTransform.forward;
             m_CurrentLaunchForce = m_MinLaunchForce;
-            shellInstance.transform.parent = Bulletss.transform;
+            shellInstance.transform.parent = BulletsPrefabs.transform;
         }
     }
     void Firing2()
@@ -68,7 +68,7 @@ public class TankShooting : MonoBehaviour
             shellInstance = Instantiate(m_Shell, m_FireTransform.position, m_FireTransform.rotation);
             shellInstance.velocity = m_CurrentLaunchForce * m_FireTransform.forward;
             m_CurrentLaunchForce = m_MinLaunchForce;
-            shellInstance.transform.parent = Bulletss.transform;
+            shellInstance.transform.parent = BulletsPrefabs.transform;
         }
     }
    public void Fire()

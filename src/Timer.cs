@@ -37,11 +37,11 @@ public class Timer : MonoBehaviour {
             Text.enabled = false;
             // With timeScale at 0, deltaTime is 0, so the timer stays at 0 and the game-over
             // branch does not run again.
-            Resettimre();
+            ResetTimer();
         }
 	}
 
-    void Resettimre()
+    void ResetTimer()
     {
         timer = 0;
         Time.timeScale = 0;

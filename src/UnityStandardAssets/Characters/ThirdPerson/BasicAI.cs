@@ -35,7 +35,7 @@ public class BasicAI : MonoBehaviour
     public static int i;
     public Transform[] Target;
 
-    bool abccc;
+    bool readyToChase;
 
     /// <summary>
     /// Static: while one enemy is dying, every enemy keeps its current state.
@@ -96,16 +96,16 @@ public class BasicAI : MonoBehaviour
         {
 
 
-            // abccc is set on an earlier frame, so CHASE starts one frame after entering the
+            // readyToChase is set on an earlier frame, so CHASE starts one frame after entering the
             // 10-to-range band.
-            if (abccc)
+            if (readyToChase)
                 state = State.CHASE;
             
             
 
             if (distance <=10 && xyz == false )
             {
-                abccc = false;
+                readyToChase = false;
                 state = State.IDLE;
                 gameObject.GetComponent<LookAtt>().enabled = true;
             }
@@ -114,7 +114,7 @@ public class BasicAI : MonoBehaviour
             {
                 gameObject.GetComponent<LookAtt>().enabled = false;
                 EnemyShoot.chalao = true;
-                abccc = true;
+                readyToChase = true;
 
             }
             
@@ -138,7 +138,7 @@ public class BasicAI : MonoBehaviour
             xyz = true;
             Destroy(cubee);
             EnemyShoot.chalao = false;
-            abccc = false;
+            readyToChase = false;
             chasespeed = 0;
             patrolspeed = 0;
             StartCoroutine("Complete");
@@ -156,7 +156,7 @@ public class BasicAI : MonoBehaviour
         yield return new WaitForSeconds(3);
         xyz = false;
         EnemyShoot.chalao = true;
-        abccc = true;
+        readyToChase = true;
         // Kills since the last BasicAI Start reset counter.
         counter++;
         Genral.Enemycounter++;
@@ -180,7 +180,7 @@ public class BasicAI : MonoBehaviour
         StopCoroutine("Fail");
     }
 
-    void IDLee()
+    void Idle()
     {
         // Speed 0 holds the agent in place while its path still points at the target.
         agent.speed = 0;
@@ -203,7 +203,7 @@ public class BasicAI : MonoBehaviour
                     Chase();
                     break;
                 case State.IDLE:
-                    IDLee();
+                    Idle();
                     break;
             }
             yield return null;

@@ -41,7 +41,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         /// </summary>
         public static int i;
         public Transform[] Target;
-        bool abccc;
+        bool readyToChase;
         public static bool xyz;
         public GameObject[] boat;
 
@@ -87,9 +87,9 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             // until Complete clears it three seconds later.
             if (distance <= range && !xyz)
             {
-                // abccc is only set on a frame at 5 or more units away, so CHASE starts one frame
+                // readyToChase is only set on a frame at 5 or more units away, so CHASE starts one frame
                 // after the target enters range.
-                if(abccc)
+                if(readyToChase)
                 {
                     state = State.CHASE;
                     gameObject.GetComponent<LookAtt>().enabled = false;
@@ -97,14 +97,14 @@ namespace UnityStandardAssets.Characters.ThirdPerson
                 if (distance <= 5 && !xyz)
                 {
                     gameObject.GetComponent<LookAtt>().enabled = true;
-                    abccc = false;
+                    readyToChase = false;
                     state = State.IDLE;
                 }
                 else if (distance >= 5 && !xyz)
                 {
                     // Turns on shooting for every NewShoot through the shared static flag.
                     NewShoot.chalao = true;
-                    abccc = true;
+                    readyToChase = true;
                 }
             }
             else if (distance >= range && !xyz)
@@ -120,7 +120,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
                 xyz = true;
                 Destroy(cubee);
                 NewShoot.chalao = false;
-                abccc = false;
+                readyToChase = false;
                 chasespeed = 0;
                 patrolspeed = 0;
                 StartCoroutine("Complete");
@@ -135,7 +135,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             yield return new WaitForSeconds(3);
             xyz = false;
             NewShoot.chalao = true;
-            abccc = true;
+            readyToChase = true;
             counter++;
             Genral.Enemycounter++;
             Destroy(gameObject);
@@ -171,7 +171,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
                         Chase();
                         break;
                     case State.IDLE:
-                        IDLee();
+                        Idle();
                         break;
                     case State.NONE:
                         None();
@@ -228,7 +228,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             character.Move(agent.desiredVelocity, false, false);
         }
 
-        void IDLee()
+        void Idle()
         {
             gameObject.GetComponent<Animation>().Play("idle");
             agent.speed = 0;
